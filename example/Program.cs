@@ -32,6 +32,6 @@ class Model
 	[DataType (DataType.Date)]
 	public DateTime Birthday { get; set; }
 	public DateTime CreatedAt { get; set; }
-	public DayOfWeek Day { get; set; }
+	public DayOfWeek? Day { get; set; }
 	public string Name { get; set; }
 }

@@ -17,8 +17,8 @@ namespace Sysato.AspNetCore.WebConsole.Themes.IView
 
         public object GetValue(object value)
         {
-            // Enum.ToObject throws unless the value is integral.
-            return Enum.ToObject(_memberType, value);
+            // Null yields null; Enum.ToObject throws unless the value is integral.
+            return value == null ? null : Enum.ToObject(_memberType, value);
         }
     }
 }

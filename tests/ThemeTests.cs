@@ -29,7 +29,7 @@ namespace Sysato.AspNetCore.WebConsole.Themes.IView.Tests
 			public DateTime Stamp { get; set; }
 			[DataType (DataType.Time)]
 			public DateTime Clock { get; set; }
-			public DayOfWeek Day { get; set; }
+			public DayOfWeek? Day { get; set; }
 			public string Name { get; set; }
 		}
 
@@ -131,6 +131,7 @@ namespace Sysato.AspNetCore.WebConsole.Themes.IView.Tests
 			foreach (var reader in new IJsonReader[] { Reader ("Day"), new JsonReaders.EnumJsonReader (typeof (DayOfWeek)) })
 			{
 				Assert.Equal (DayOfWeek.Wednesday, reader.GetValue (3L));
+				Assert.Null (reader.GetValue (null));
 				Assert.Equal ((DayOfWeek) 42, reader.GetValue (42));
 				Assert.Throws<ArgumentException> (() => reader.GetValue (1.5));
 			}

@@ -18,7 +18,7 @@ namespace Sysato.AspNetCore.WebConsole.Themes.IView.JsonReaders
 
 		public object GetValue (object value)
 		{
-			return Enum.ToObject (_memberType, value);
+			return value == default ? default : Enum.ToObject (_memberType, value);
 		}
 	}
 }
