@@ -32,15 +32,15 @@ namespace Sysato.AspNetCore.WebConsole.Themes.IView
 			// Unwrapping means a DateTime? member picks the same reader as a plain DateTime.
 			memberInfoType = Nullable.GetUnderlyingType (memberInfoType) ?? memberInfoType;
 			var dataType = member.GetCustomAttributes().OfType<DataTypeAttribute>().FirstOrDefault();
-			if (memberInfoType == typeof (bool) || memberInfoType == typeof (bool?))
+			if (memberInfoType == typeof (bool))
 			{
 				return new BooleanJsonReader ();
 			}
-			if (memberInfoType == typeof (TimeSpan) || memberInfoType == typeof (TimeSpan?))
+			if (memberInfoType == typeof (TimeSpan))
 			{
 				return new TimeSpanJsonReader ();
 			}
-			if (memberInfoType == typeof (DateTime) || memberInfoType == typeof (DateTime?))
+			if (memberInfoType == typeof (DateTime))
 			{
 				// Without a DataType attribute, a DateTime member keeps its time of day.
 				if (dataType == null)
